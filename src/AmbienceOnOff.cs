@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Turns this ambience object off while a listed cutscene object is active.
+/// </summary>
+public class AmbienceOnOff : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject Cutscene1;
+    [SerializeField]
+    private GameObject Cutscene2;
+    [SerializeField]
+    private GameObject Cutscene3;
+    [SerializeField]
+    private GameObject Cutscene4;
+    [SerializeField]
+    private GameObject Cutscene5;
+    [SerializeField]
+    private GameObject Cutscene6;
+
+    private void Start() {
+        this.gameObject.SetActive(true);
+    }
+
+    private void Update() {
+        if(Cutscene1.activeSelf == true) {
+            this.gameObject.SetActive(false);
+            Debug.Log("Ambience off");
+        }
+        if(Cutscene2.activeSelf == true) {
+            this.gameObject.SetActive(false);
+            Debug.Log("Ambience off");
+        }
+        if(Cutscene4.activeSelf == true) {
+            this.gameObject.SetActive(false);
+            Debug.Log("Ambience off");
+        }
+        if(Cutscene5.activeSelf == true) {
+            this.gameObject.SetActive(false);
+            Debug.Log("Ambience off");
+        }
+        if(Cutscene6.activeSelf == true) {
+            this.gameObject.SetActive(false);
+            Debug.Log("Ambience off");
+        }
+        else {
+            this.gameObject.SetActive(true);
+        }
+    }
+}
