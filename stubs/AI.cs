@@ -1,0 +1,49 @@
+// Stand-in for Unity's navigation (UnityEngine.AI): a plain replacement, since no registry serves
+// the Unity engine. Agents walk straight to their destination; non-trigger SphereColliders are
+// the walls that NavMesh.Raycast meets.
+namespace UnityEngine.AI
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position;
+        public float distance;
+    }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
+        {
+            bool blocked = Physics.Cast(sourcePosition, targetPosition - sourcePosition, out RaycastHit ray,
+                Vector3.Distance(sourcePosition, targetPosition), s => !s.isTrigger);
+            hit = new NavMeshHit { position = blocked ? ray.point : targetPosition, distance = blocked ? ray.distance : Vector3.Distance(sourcePosition, targetPosition) };
+            return blocked;
+        }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public bool isStopped;
+        public float speed = 3.5f;
+        public float acceleration = 8;
+        public Vector3 destination;
+
+        public bool SetDestination(Vector3 target) { destination = target; return true; }
+
+        public bool Warp(Vector3 newPosition)
+        {
+            transform.position = newPosition;
+            destination = newPosition;
+            return true;
+        }
+
+        internal override void EngineUpdate()
+        {
+            if (!running || isStopped) return;
+            Vector3 gap = destination - transform.position;
+            float step = speed * Time.deltaTime;
+            transform.position = gap.magnitude <= step ? destination : transform.position + gap.normalized * step;
+        }
+    }
+}
