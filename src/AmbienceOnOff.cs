@@ -28,19 +28,19 @@ public class AmbienceOnOff : MonoBehaviour
             this.gameObject.SetActive(false);
             Debug.Log("Ambience off");
         }
-        if(Cutscene2.activeSelf == true) {
+        else if(Cutscene2.activeSelf == true) {
             this.gameObject.SetActive(false);
             Debug.Log("Ambience off");
         }
-        if(Cutscene4.activeSelf == true) {
+        else if(Cutscene4.activeSelf == true) {
             this.gameObject.SetActive(false);
             Debug.Log("Ambience off");
         }
-        if(Cutscene5.activeSelf == true) {
+        else if(Cutscene5.activeSelf == true) {
             this.gameObject.SetActive(false);
             Debug.Log("Ambience off");
         }
-        if(Cutscene6.activeSelf == true) {
+        else if(Cutscene6.activeSelf == true) {
             this.gameObject.SetActive(false);
             Debug.Log("Ambience off");
         }

@@ -408,15 +408,14 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
         
         
 		// Runs every frame once KrabsUncovered is set. With turnSpeed 0.01 each frame covers 1% of
-		// the angle between this object's rotation and rotGoal. The result is written to
-		// KrabsParent.
+		// the angle between KrabsParent's rotation and rotGoal.
 		if(KrabsUncovered == true)
 		{
 			
-			direction = (target.position - transform.position).normalized; //allows me to get the direction from krabs to the player
+			direction = (target.position - KrabsParent.transform.position).normalized; //allows me to get the direction from krabs to the player
 
 			rotGoal = Quaternion.LookRotation(direction); //retates Krabs to the direction the player is in
-			KrabsParent.transform.rotation = Quaternion.Slerp(transform.rotation, rotGoal, turnSpeed); //--Allows me to add a speed of turn for the animations. if i have only 0.01 it rotats to fast but if i have 1 it rotates too slow. By adding Slerp it gives me smoother rotation between 0.01 and 1
+			KrabsParent.transform.rotation = Quaternion.Slerp(KrabsParent.transform.rotation, rotGoal, turnSpeed); //--Allows me to add a speed of turn for the animations. if i have only 0.01 it rotats to fast but if i have 1 it rotates too slow. By adding Slerp it gives me smoother rotation between 0.01 and 1
 		}
     }
     
