@@ -23,7 +23,7 @@ namespace UnityEngine
         bool playing;
         double playAt;
 
-        public bool isPlaying => playing && running && Engine.now + 1e-9 >= playAt;
+        public bool isPlaying => playing && running && Engine.now + 1e-5 >= playAt;
         public void Play() => PlayDelayed(0);
         public void PlayDelayed(float delay) { playing = true; playAt = Engine.now + delay; }
         public void Stop() => playing = false;

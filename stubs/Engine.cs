@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Action> tickers = new List<Action>();
         internal static double now, fixedTime;
+        internal static int frame;
         public static bool QuitRequested { get; internal set; }
         public static int BuildIndex { get; internal set; }
 
@@ -26,6 +27,7 @@ namespace UnityEngine
             coroutines.Clear();
             tickers.Clear();
             now = fixedTime = 0;
+            frame = 0;
             Time.deltaTime = 0;
             Time.timeScale = 1;
             Input.held.Clear();
@@ -62,6 +64,7 @@ namespace UnityEngine
         /// <summary>One frame: Awake and OnEnable, Start, fixed steps, Update, coroutines, tweens.</summary>
         public static void Step(float deltaTime = 0.02f)
         {
+            frame++;
             Input.down = Input.pressed;
             Input.pressed = new HashSet<KeyCode>();
             foreach (GameObject go in objects.ToList()) if (go.activeInHierarchy) Wake(go);
@@ -69,7 +72,7 @@ namespace UnityEngine
 
             Time.deltaTime = deltaTime * Time.timeScale;
             now += Time.deltaTime;
-            while (fixedTime + Time.fixedDeltaTime <= now + 1e-9)
+            while (fixedTime + Time.fixedDeltaTime <= now + 1e-5)
             {
                 fixedTime += Time.fixedDeltaTime;
                 float frameDelta = Time.deltaTime;
@@ -86,7 +89,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) c.done = true;
-                else if (now + 1e-9 >= c.resumeAt) Advance(c);
+                else if (c.frame < frame && now + 1e-5 >= c.resumeAt) Advance(c);
             }
             coroutines.RemoveAll(c => c.done);
             foreach (Action tick in tickers.ToList()) tick();
@@ -118,7 +121,8 @@ namespace UnityEngine
         internal static void Advance(Coroutine c)
         {
             if (!c.routine.MoveNext()) { c.done = true; return; }
-            c.resumeAt = c.routine.Current is WaitForSeconds w ? now + w.seconds : now + 1e-6;
+            c.frame = frame;
+            c.resumeAt = c.routine.Current is WaitForSeconds w ? now + w.seconds : now;
         }
     }
 

@@ -20,8 +20,8 @@ public static class LeanTweenExt
 
         internal void Tick()
         {
-            float t = (Time.time - start) / time;
-            canvas.alpha = Mathf.Lerp(from, to, t);
+            float t = (Time.time - start + 1e-5f) / time;
+            canvas.alpha = t >= 1 ? to : Mathf.Lerp(from, to, t);
             if (t >= 1) Engine.tickers.Remove(Tick);
         }
     }

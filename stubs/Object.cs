@@ -174,6 +174,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal double resumeAt;
+        internal int frame;
         internal bool done;
     }
 
