@@ -20,7 +20,8 @@ public abstract class Scene
     }
 
     /// <summary>Adds T, and a new scene object for each empty serialized field (layer masks: all).</summary>
-    protected static T Add<T>(GameObject go = null) where T : Component => (T)Fill((go ?? new GameObject(typeof(T).Name)).AddComponent(typeof(T)));
+    protected static T Add<T>(GameObject go = null) where T : Component => (T)Add(typeof(T), go);
+    protected static Component Add(Type type, GameObject go = null) => Fill((go ?? new GameObject(type.Name)).AddComponent(type));
 
     static Component Fill(Component c)
     {
