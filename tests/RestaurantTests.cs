@@ -6,41 +6,24 @@ using Xunit;
 
 public class RestaurantTests : Scene
 {
-    Crosshair player;
-    GameObject target;
-
-    Crosshair Player()
+    static Crosshair Player()
     {
-        player = Add<Crosshair>();
+        var player = Add<Crosshair>();
         Engine.Step();
         return player;
-    }
-
-    /// <summary>Puts an object with that tag in front of the player's camera.</summary>
-    void Aim(string tag, float distance = 2)
-    {
-        UnityEngine.Object.Destroy(target);
-        target = Sphere(tag, new Vector3(0, 0, distance));
-        Look(F<Transform>(player, "playerCameraTransform"), target.transform.position);
-    }
-
-    void Use(string tag)
-    {
-        Aim(tag);
-        Tap(KeyCode.E);
     }
 
     [Fact]
     public void CrosshairShowsOnlyWhileAnInteractableIsInReach()
     {
         var c = Player();
-        Aim("Burger", 10);
+        Aim(c, "Burger", 10);
         Engine.Step();
         Assert.False(Shown(c, "Crosshairs"));
-        Aim("Burger");
+        Aim(c, "Burger");
         Engine.Step();
         Assert.True(Shown(c, "Crosshairs"));
-        Aim("Untagged");
+        Aim(c, "Untagged");
         Engine.Step();
         Assert.False(Shown(c, "Crosshairs"));
     }
@@ -49,12 +32,12 @@ public class RestaurantTests : Scene
     public void VaultDoorStaysLockedUntilTheKeyIsTaken()
     {
         var c = Player();
-        Use("KrabsDoor");
+        Use(c, "KrabsDoor");
         Assert.True(Trigger(c, "Handle", "Locked") && Playing(c, "SoundDoorLocked") && Shown(c, "SoundItsLocked"));
         Assert.False(Trigger(c, "Handle", "Opened"));
-        Use("Key");
+        Use(c, "Key");
         Assert.True(F<GameObject>(c, "Key") == null && SaveScript.HasKey && Shown(c, "SoundKeyPickUp"));
-        Use("KrabsDoor");
+        Use(c, "KrabsDoor");
         Assert.True(Trigger(c, "Handle", "Opened") && Trigger(c, "Door", "RotatorOpening") && Shown(c, "SoundVaultOpening"));
         Engine.Run(0.5f);
         Assert.False(Trigger(c, "Door", "RotatorOpened"));
@@ -66,7 +49,7 @@ public class RestaurantTests : Scene
     public void FridgeOpensAndClosesInTurn()
     {
         var c = Player();
-        Use("Fridge");
+        Use(c, "Fridge");
         Assert.True(Trigger(c, "Fridge", "FridgeOpening") && Playing(c, "SoundFridgeOpen"));
         Assert.False(Trigger(c, "Fridge", "FridgeClosing") || Playing(c, "SoundFridgeClose"));
         Tap(KeyCode.E);
@@ -79,7 +62,7 @@ public class RestaurantTests : Scene
         var c = Player();
         var owner = F<GameObject>(c, "KrabsParent").transform;
         owner.position = new Vector3(10, 0, 0);
-        Use("CrateLid");
+        Use(c, "CrateLid");
         Assert.True(Shown(c, "KrabsTrigger") && Trigger(c, "Lid", "Opening") && Shown(c, "SoundCrateLid"));
         F<Animator>(c, "Lid").ResetTrigger("Opening");
         Tap(KeyCode.E);
@@ -98,7 +81,7 @@ public class RestaurantTests : Scene
     public void OfficeExitOpensOnlyOnceTheOwnerIsDead()
     {
         var c = Player();
-        Use("OfficeExitDoor");
+        Use(c, "OfficeExitDoor");
         Assert.True(Trigger(c, "ExitHandle", "ExitLocked"));
         Assert.False(Trigger(c, "ExitHandle", "ExitOpened"));
         SaveScript.KrabsDead = true;
@@ -115,7 +98,7 @@ public class RestaurantTests : Scene
         var black = F<CanvasGroup>(c, "BlackScreen");
         SaveScript.FishCounter = 9;
         Engine.Run(6.9f);
-        Use("Ladder");
+        Use(c, "Ladder");
         Assert.False(SaveScript.LadderActive);
         Assert.Equal(0, black.alpha);
         Engine.Run(0.2f);
@@ -226,7 +209,7 @@ public class RestaurantTests : Scene
         var gun = Add<GunOnOff>(holder);
         var c = Player();
         Assert.False(shooter.enabled || Shown(gun, "Gun"));
-        Use("AK-47");
+        Use(c, "AK-47");
         Assert.True(F<GameObject>(c, "AK47") == null && SaveScript.GunActive && Shown(c, "GunPickUp"));
         Engine.Step();
         Assert.True(Shown(gun, "Gun") && shooter.enabled && Trigger(gun, "Gun", "Equip"));

@@ -21,7 +21,11 @@ public abstract class Scene
 
     /// <summary>Adds T, and a new scene object for each empty serialized field (layer masks: all).</summary>
     protected static T Add<T>(GameObject go = null) where T : Component => (T)Add(typeof(T), go);
-    protected static Component Add(Type type, GameObject go = null) => Fill((go ?? new GameObject(type.Name)).AddComponent(type));
+    protected static Component Add(Type type, GameObject go = null)
+    {
+        if (go == null) (go = new GameObject(type.Name)).AddComponent<Animator>();
+        return Fill(go.AddComponent(type));
+    }
 
     static Component Fill(Component c)
     {
@@ -68,6 +72,22 @@ public abstract class Scene
         go.AddComponent<SphereCollider>();
         go.transform.position = position;
         return go;
+    }
+
+    GameObject target;
+
+    /// <summary>Puts a sphere with that tag in front of the player's camera.</summary>
+    protected void Aim(Component player, string tag, float distance = 2)
+    {
+        UnityEngine.Object.Destroy(target);
+        target = Sphere(tag, new Vector3(0, 0, distance));
+        Look(F<Transform>(player, "playerCameraTransform"), target.transform.position);
+    }
+
+    protected void Use(Component player, string tag)
+    {
+        Aim(player, tag);
+        Tap(KeyCode.E);
     }
 
     protected static void Look(Transform eye, Vector3 at) => eye.rotation = Quaternion.LookRotation(at - eye.position);
