@@ -104,18 +104,19 @@ namespace UnityEngine
             foreach (var b in Live<MonoBehaviour>()) if (b.running) call(b);
         }
 
-        /// <summary>Awake and OnEnable for the object's components and children that have not woken yet.</summary>
-        internal static void Wake(GameObject go)
+        /// <summary>Awake and OnEnable for the components, children included, that have not woken yet;
+        /// once the object has just been activated, OnEnable for the others too.</summary>
+        internal static void Wake(GameObject go, bool activated = false)
         {
             if (!go.activeInHierarchy) return;
             foreach (Component c in go.components.ToList())
             {
-                if (c.awoken || c.destroyed) { if (c is Behaviour b && b.running) b.OnEngineEnable(); continue; }
+                if (c.destroyed || c.awoken && !activated) continue;
+                if (!c.awoken) (c as MonoBehaviour)?.Call("Awake");
                 c.awoken = true;
-                (c as MonoBehaviour)?.Call("Awake");
                 if (c is Behaviour behaviour && behaviour.running) behaviour.OnEngineEnable();
             }
-            foreach (Transform child in go.transform.children.ToList()) Wake(child.gameObject);
+            foreach (Transform child in go.transform.children.ToList()) Wake(child.gameObject, activated);
         }
 
         internal static void Advance(Coroutine c)

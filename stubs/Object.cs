@@ -95,7 +95,8 @@ namespace UnityEngine
             if (value == activeSelf) return;
             bool was = activeInHierarchy;
             activeSelf = value;
-            if (!was && activeInHierarchy) Engine.Wake(this);
+            if (!was && activeInHierarchy) Engine.Wake(this, true);
+            if (was && !activeInHierarchy) Engine.coroutines.ForEach(c => c.done |= !c.owner.gameObject.activeInHierarchy);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
