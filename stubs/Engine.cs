@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static double now, fixedTime;
         internal static int frame;
         public static bool QuitRequested { get; internal set; }
-        public static int BuildIndex { get; internal set; }
+        internal static int BuildIndex;
 
         /// <summary>Clears objects, time, input, cursor, screen, quality and scene between runs.</summary>
         public static void Reset()
@@ -135,7 +135,7 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { None, E, F, Escape, LeftShift, Mouse0, Mouse1 }
+    public enum KeyCode { None, E, F, Escape, LeftShift, Mouse0 }
 
     public static class Input
     {
@@ -168,7 +168,7 @@ namespace UnityEngine
         public static void Quit() => Engine.QuitRequested = true;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
@@ -179,7 +179,6 @@ namespace UnityEngine
     public struct Resolution
     {
         public int width, height;
-        public override string ToString() => width + " x " + height;
     }
 
     public static class Screen
