@@ -127,7 +127,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         internal bool awoken, started;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
         public bool CompareTag(string value) => gameObject.CompareTag(value);
@@ -194,7 +193,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
 
         public Vector3 position
         {
