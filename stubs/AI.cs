@@ -1,6 +1,6 @@
 // Stand-in for Unity's navigation (UnityEngine.AI): a plain replacement, since no registry serves
-// the Unity engine. Agents walk straight to their destination; non-trigger SphereColliders are
-// the walls that NavMesh.Raycast meets.
+// the Unity engine. Agents stand until SetDestination, then walk straight there; non-trigger
+// SphereColliders are the walls that NavMesh.Raycast meets.
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
@@ -28,19 +28,21 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public float acceleration = 8;
         public Vector3 destination;
+        bool hasPath;
 
-        public bool SetDestination(Vector3 target) { destination = target; return true; }
+        public bool SetDestination(Vector3 target) { destination = target; return hasPath = true; }
 
         public bool Warp(Vector3 newPosition)
         {
             transform.position = newPosition;
             destination = newPosition;
+            hasPath = false;
             return true;
         }
 
         internal override void EngineUpdate()
         {
-            if (!running || isStopped) return;
+            if (!running || isStopped || !hasPath) return;
             Vector3 gap = destination - transform.position;
             float step = speed * Time.deltaTime;
             transform.position = gap.magnitude <= step ? destination : transform.position + gap.normalized * step;

@@ -91,6 +91,7 @@ public class HouseTests : Scene
         var s = Sandy();
         Engine.Step();
         var follow = F<PatrickFollow>(s, "PatrickDetectionZone");
+        var far = F<NavMeshAgent>(follow, "NavAgent").transform.position = new Vector3(40, 0, 40);
         Use(s, "PatrickAI");
         Assert.True(SaveScript.CutsceneIsPlaying && SaveScript.DespawnSquidward && Shown(s, "PatrickConvoCutscene") && !Shown(s, "PatrickUI"));
         SaveScript.DespawnSquidward = false;
@@ -99,7 +100,8 @@ public class HouseTests : Scene
         Engine.Run(16.9f);
         Assert.True(SaveScript.CutsceneIsPlaying);
         Engine.Run(0.2f);
-        Assert.True(follow.enabled && !Shown(s, "CutsceneSandy") && !Shown(s, "PatrickConvoCutscene") && !SaveScript.CutsceneIsPlaying);
+        Assert.True(follow.enabled && !Shown(s, "CutsceneSandy") && !Shown(s, "PatrickConvoCutscene") && !SaveScript.CutsceneIsPlaying
+            && Near(F<NavMeshAgent>(follow, "NavAgent").transform.position, far));
     }
 
     [Fact]
