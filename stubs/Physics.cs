@@ -73,13 +73,12 @@ namespace UnityEngine
     {
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1;
         public Vector3 velocity;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
-            velocity = velocity + (mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime) / mass;
+            velocity = velocity + (mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime);
         }
 
         public void MovePosition(Vector3 position) => transform.position = position;
