@@ -91,7 +91,8 @@ public class HouseTests : Scene
         var s = Sandy();
         Engine.Step();
         var follow = F<PatrickFollow>(s, "PatrickDetectionZone");
-        var far = F<NavMeshAgent>(follow, "NavAgent").transform.position = new Vector3(40, 0, 40);
+        var agent = F<NavMeshAgent>(follow, "NavAgent").transform;
+        var far = agent.position = new Vector3(40, 0, 40);
         Use(s, "PatrickAI");
         Assert.True(SaveScript.CutsceneIsPlaying && SaveScript.DespawnSquidward && Shown(s, "PatrickConvoCutscene") && !Shown(s, "PatrickUI"));
         SaveScript.DespawnSquidward = false;
@@ -101,7 +102,7 @@ public class HouseTests : Scene
         Assert.True(SaveScript.CutsceneIsPlaying);
         Engine.Run(0.2f);
         Assert.True(follow.enabled && !Shown(s, "CutsceneSandy") && !Shown(s, "PatrickConvoCutscene") && !SaveScript.CutsceneIsPlaying
-            && Near(F<NavMeshAgent>(follow, "NavAgent").transform.position, far));
+            && Near(agent.position, far));
     }
 
     [Fact]
