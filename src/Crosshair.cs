@@ -207,6 +207,7 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
     /// </summary>
     void Update()
     {
+        CanSeePickup = false;
         //--- runs a ray through the playerCamereTransform
         if(Physics.Raycast(playerCameraTransform.position, playerCameraTransform.forward, out hit, RayDistance, pickUpLayerMask))
 
@@ -386,7 +387,7 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
         
             else
             {
-                // Only a hit with an unhandled tag clears this. A miss leaves it unchanged.
+                // Cleared before the ray each frame, so a miss also leaves it false.
                 CanSeePickup = false;
             }
         } 

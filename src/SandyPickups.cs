@@ -195,6 +195,7 @@ public class SandyPickups : MonoBehaviour
     {
         Debug.DrawRay(playerCameraTransform.position, playerCameraTransform.forward, Color.green);
 
+        CanSeePickup = false;
 
         if (Physics.Raycast(playerCameraTransform.position, playerCameraTransform.forward, out hit, RayDistance, pickUpLayerMask))
         {

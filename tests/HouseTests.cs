@@ -33,6 +33,9 @@ public class HouseTests : Scene
         Use(s, "PowerBox");
         Assert.True(SaveScript.ActivatesCrowbar && Trigger(s, "LockPivot", "LockShaken") && Playing(s, "LockPowerBox"));
         Assert.False(Trigger(s, "PowerBoxDoor", "Opening"));
+        Aim(s, "Plank", 2000);
+        Engine.Step();
+        Assert.False(Shown(s, "Crosshairs"));
         Use(s, "Plank");
         Engine.Run(0.7f);
         Assert.True(F<Rigidbody>(s, "Plank1").isKinematic);

@@ -17,13 +17,18 @@ public class RestaurantTests : Scene
     public void CrosshairShowsOnlyWhileAnInteractableIsInReach()
     {
         var c = Player();
-        Aim(c, "Burger", 10);
-        Engine.Step();
-        Assert.False(Shown(c, "Crosshairs"));
         Aim(c, "Burger");
         Engine.Step();
         Assert.True(Shown(c, "Crosshairs"));
         Aim(c, "Untagged");
+        Engine.Step();
+        Assert.False(Shown(c, "Crosshairs"));
+        Aim(c, "Burger");
+        Engine.Step();
+        Aim(c, "Burger", 2000);
+        Engine.Step();
+        Assert.False(Shown(c, "Crosshairs"));
+        Aim(c, "Burger", 10);
         Engine.Step();
         Assert.False(Shown(c, "Crosshairs"));
     }
