@@ -111,6 +111,9 @@ public class SettingsMenu : MonoBehaviour
     {
         Sound.Play();
         Settings.SetActive(false);
+        Time.timeScale = 1;
+        Cursor.lockState = CursorLockMode.Locked;
+        Cursor.visible = false;
         SettingsIsActive = false;
     }
 }

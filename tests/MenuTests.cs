@@ -54,7 +54,7 @@ public class MenuTests : Scene
 
         Tap(KeyCode.Escape);
         settings.Back();
-        Assert.True(!Shown(settings, "Settings") && Playing(settings, "Sound"));
+        Assert.True(!Shown(settings, "Settings") && Playing(settings, "Sound") && Time.timeScale == 1 && Cursor.lockState == CursorLockMode.Locked);
         Tap(KeyCode.Escape);
         Assert.True(Shown(settings, "Settings"));
     }
