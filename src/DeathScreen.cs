@@ -11,6 +11,7 @@ public class DeathScreen : MonoBehaviour
     private CanvasGroup DeathPanel;
     [SerializeField]
     private GameObject Player;
+    private bool loopBreaker;
 
     void Start()
     {
@@ -24,9 +25,10 @@ public class DeathScreen : MonoBehaviour
     void Update()
     {
         // PlayerDied is cleared only in Start and in Respawn.
-        if(SaveScript.PlayerDied == true){
+        if(SaveScript.PlayerDied == true && loopBreaker == false){
             DeathCutscene.SetActive(true);
             StartCoroutine(WaitForDeathCutscene());
+            loopBreaker = true;
         }
     }
 

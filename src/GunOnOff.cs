@@ -8,6 +8,7 @@ public class GunOnOff : MonoBehaviour
     private GameObject Gun;
     
     private Animator gunAnim;
+    private bool loopBreaker;
 
     // Start is called before the first frame update
     void Start()
@@ -24,14 +25,14 @@ public class GunOnOff : MonoBehaviour
     void Update()
     {
         
-        // Nothing here clears GunActive. Once set, this branch runs on every frame, setting Equip
-        // and starting a GunEquipWait each time.
-        if(SaveScript.GunActive == true)
+        // Nothing here clears GunActive; loopBreaker makes this branch run once.
+        if(SaveScript.GunActive == true && loopBreaker == false)
         {
             Gun.gameObject.SetActive(true);
             GetComponent<GunShootObject>().enabled = true;
             gunAnim.SetTrigger("Equip");
             StartCoroutine(GunEquipWait());
+            loopBreaker = true;
         }
         
     }

@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class LadderActivator : MonoBehaviour
 {
+    private bool loopBreaker;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -15,11 +17,12 @@ public class LadderActivator : MonoBehaviour
     void Update()
     {
         
-        // Every frame with exactly 9 starts another wait. LadderActive becomes true 7 s after the
-        // count first reaches 9.
-        if(SaveScript.FishCounter == 9)
+        // loopBreaker lets the wait start once. LadderActive becomes true 7 s after the count
+        // first reaches 9.
+        if(SaveScript.FishCounter == 9 && loopBreaker == false)
         {
             StartCoroutine(WaitTime());
+            loopBreaker = true;
         }
         
     }

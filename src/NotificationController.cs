@@ -25,6 +25,9 @@ public class NotificationController : MonoBehaviour
     private Animator Objective4Anim;
     [SerializeField]
     private AudioSource Sound;
+    private bool loopBreaker;
+    private bool loopBreaker2;
+    private bool loopBreaker3;
 
     void Start()
     {
@@ -52,14 +55,17 @@ public class NotificationController : MonoBehaviour
     void Update()
     {
         // Delays count from when each flag becomes true: 18 s, 4 s and 2 s.
-        if(SaveScript.PatrickConvoCutsceneHasPlayed == true){
+        if(SaveScript.PatrickConvoCutsceneHasPlayed == true && loopBreaker == false){
             StartCoroutine(WaitTime3());
+            loopBreaker = true;
         }
-        if(SaveScript.PatrickHasLeft == true){
+        if(SaveScript.PatrickHasLeft == true && loopBreaker2 == false){
             StartCoroutine(WaitTime4());
+            loopBreaker2 = true;
         }
-        if(SaveScript.MoveSquidwardToSecondFloor == true){
+        if(SaveScript.MoveSquidwardToSecondFloor == true && loopBreaker3 == false){
             StartCoroutine(WaitTime5());
+            loopBreaker3 = true;
         }
     }
 

@@ -8,6 +8,7 @@ public class Police1 : MonoBehaviour
     
     [SerializeField]
     private GameObject WarningLine;
+    private bool loopBreaker;
     
     // Start is called before the first frame update
     void Start()
@@ -21,12 +22,13 @@ public class Police1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Every frame with exactly 9 sets Police1 again and starts another wait. The warning
-        // appears 4.8 s after the count first reaches 9.
-        if(SaveScript.FishCounter == 9)
+        // loopBreaker lets this run once. The warning appears 4.8 s after the count first
+        // reaches 9.
+        if(SaveScript.FishCounter == 9 && loopBreaker == false)
         {
             CarAnim.SetTrigger("Police1");
             StartCoroutine(WaitForAnim());
+            loopBreaker = true;
         }
     }
     

@@ -12,6 +12,8 @@ public class SquidwardLines : MonoBehaviour
     [SerializeField] GameObject ReadyToDie;
 
     [SerializeField] GameObject TimeMrKrabs;
+    bool loopBreaker;
+    bool loopBreaker2;
 
     private void Start()
     {
@@ -25,14 +27,16 @@ public class SquidwardLines : MonoBehaviour
     private void Update()
     {
         // Matches only while the shared counter equals exactly 4.
-        if (SaveScript.FishCounter == 4)
+        if (SaveScript.FishCounter == 4 && loopBreaker == false)
         {
             StartCoroutine(WaitTime());
+            loopBreaker = true;
         }
 
-        if (SaveScript.TimeToKillKrabsLine == true)
+        if (SaveScript.TimeToKillKrabsLine == true && loopBreaker2 == false)
         {
             StartCoroutine(WaitTime4());
+            loopBreaker2 = true;
         }
     }
 

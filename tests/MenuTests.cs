@@ -96,6 +96,9 @@ public class MenuTests : Scene
         Assert.False(Shown(notes, "Objective2"));
         Engine.Run(0.2f);
         Assert.True(Shown(notes, "Objective2") && Trigger(notes, "Objective2", "PatrickExit"));
+        F<AudioSource>(notes, "Sound").Stop();
+        Engine.Step();
+        Assert.False(Playing(notes, "Sound"));
     }
 
     [Fact]

@@ -182,6 +182,10 @@ public class RestaurantTests : Scene
         Assert.False(Shown(police, "WarningLine") || SaveScript.TimeToKillKrabsLine);
         Engine.Run(0.2f);
         Assert.True(Shown(police, "WarningLine") && SaveScript.TimeToKillKrabsLine && anim.GetBool("Police1Target"));
+        anim.ResetTrigger("Police1");
+        anim.ResetTrigger("Police1Target");
+        Engine.Step();
+        Assert.False(anim.GetBool("Police1") || anim.GetBool("Police1Target"));
     }
 
     [Fact]
@@ -218,6 +222,10 @@ public class RestaurantTests : Scene
         Assert.True(F<GameObject>(c, "AK47") == null && SaveScript.GunActive && Shown(c, "GunPickUp"));
         Engine.Step();
         Assert.True(Shown(gun, "Gun") && shooter.enabled && Trigger(gun, "Gun", "Equip"));
+        Engine.Run(0.6f);
+        F<Animator>(gun, "Gun").ResetTrigger("Equip");
+        Engine.Step();
+        Assert.False(Trigger(gun, "Gun", "Equip"));
     }
 
     class Made : MonoBehaviour
