@@ -18,6 +18,7 @@ public class PatrickFollow : MonoBehaviour
     bool blocked;
     bool RunToPlayer;
     bool IsChecking = true;
+    bool IsWalking;
 
     //Distance
     float DistanceToPlayer;
@@ -78,7 +79,8 @@ public class PatrickFollow : MonoBehaviour
                 Debug.Log("Patrick can see the player");
                 RunToPlayer = true;
                 FailedChecks = 0;
-                WalkSound.Play();
+                IsWalking = false;
+                if(!WalkSound.isPlaying) WalkSound.Play();
             }
             if(blocked){
                 Debug.Log("Patrick can't see the player");
@@ -109,7 +111,7 @@ public class PatrickFollow : MonoBehaviour
                 NavAgent.acceleration = 150;
             }
         }
-        else if(!RunToPlayer){
+        else if(!RunToPlayer && !IsWalking){
             NavAgent.isStopped = true;
         }
     }
@@ -131,6 +133,8 @@ public class PatrickFollow : MonoBehaviour
         if(FailedChecks > MaxChecks){
             NavAgent.isStopped = false;
             NavAgent.speed = WalkSpeed;
+            NavAgent.SetDestination(Player.position);
+            IsWalking = true;
             FailedChecks = 0;
         }
     }

@@ -121,14 +121,14 @@ public class HouseTests : Scene
         player.position = new Vector3(1, 0, 0);
         Engine.Step();
         Assert.True(agent.isStopped);
-        player.position = new Vector3(10, 0, 0);
-        Sphere("Wall", new Vector3(5, 0, 0));
+        player.position = new Vector3(0, 0, 10);
+        Sphere("Wall", new Vector3(0, 0, 5));
         Engine.Run(2.1f);
         Assert.True(agent.isStopped && state.GetInteger("PatrickState") == 1);
         Engine.Run(6.9f);
         Assert.Equal(8.5f, agent.speed);
         Engine.Run(1.2f);
-        Assert.Equal(1.2f, agent.speed);
+        Assert.True(agent.speed == 1.2f && !agent.isStopped && agent.destination.z == 10);
         Enter(follow, "Player");
         Engine.Step();
         Assert.True(!agent.isStopped && state.GetInteger("PatrickState") == 2);
