@@ -565,7 +565,7 @@ public class SandyPickups : MonoBehaviour
 
     public void PlankChecker()
     {
-        if (plankCounter >= 3)
+        if (!Plank1Rigid.isKinematic && !Plank2Rigid.isKinematic && !Plank3Rigid.isKinematic)
         {
             SaveScript.WinDoorIsLocked = false;
         }

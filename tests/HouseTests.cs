@@ -45,6 +45,9 @@ public class HouseTests : Scene
         Assert.True(Shown(arm, "Crowbar") && Shown(arm, "ArmPivot") && arm.GetComponent<Animator>().GetBool("ArmMoveUp"));
         Use(s, "Plank");
         Assert.True(arm.GetComponent<Animator>().GetBool("Hit"));
+        Tap(KeyCode.E);
+        Tap(KeyCode.E);
+        Engine.Run(0.7f);
         Use(s, "WindowedDoor");
         Assert.True(SaveScript.WinDoorIsLocked);
         Use(s, "Plank1");
