@@ -53,9 +53,9 @@ public class ObjectGrabbable : MonoBehaviour
         objectColider.isTrigger = false;
         
         
-        // The default ForceMode.Force applied once lasts one physics step. With throwForce 10, a
-        // 0.02 s step and mass 1, that is a 0.2 m/s change in velocity.
-        objectRigidbody.AddForce(playerCameraTransform.forward * throwForce);
+        // Impulse, since a force applied once lasts only one physics step. With throwForce 10 and
+        // mass 1, the object leaves at 10 m/s.
+        objectRigidbody.AddForce(playerCameraTransform.forward * throwForce, ForceMode.Impulse);
     }
     
     private void FixedUpdate()

@@ -141,7 +141,7 @@ public class RestaurantTests : Scene
         Assert.True(Vector3.Distance(burger.transform.position, grabPoint.position) < 0.05f);
         Tap(KeyCode.E);
         Assert.True(!body.isKinematic && body.useGravity && !burger.GetComponent<SphereCollider>().isTrigger && Playing(pickup, "ThrowSound"));
-        Assert.True(Vector3.Dot(body.velocity, cam.forward) > 0.1f);
+        Assert.True(Vector3.Dot(body.velocity, cam.forward) > 9);
     }
 
     [Theory]
