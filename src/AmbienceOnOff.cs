@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Turns this ambience object off while a listed cutscene object is active.
+/// Turns this object's ambience sound off while a listed cutscene object is active.
 /// </summary>
 public class AmbienceOnOff : MonoBehaviour
 {
@@ -25,27 +25,31 @@ public class AmbienceOnOff : MonoBehaviour
 
     private void Update() {
         if(Cutscene1.activeSelf == true) {
-            this.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
             Debug.Log("Ambience off");
         }
         else if(Cutscene2.activeSelf == true) {
-            this.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
+            Debug.Log("Ambience off");
+        }
+        else if(Cutscene3.activeSelf == true) {
+            GetComponent<AudioSource>().enabled = false;
             Debug.Log("Ambience off");
         }
         else if(Cutscene4.activeSelf == true) {
-            this.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
             Debug.Log("Ambience off");
         }
         else if(Cutscene5.activeSelf == true) {
-            this.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
             Debug.Log("Ambience off");
         }
         else if(Cutscene6.activeSelf == true) {
-            this.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
             Debug.Log("Ambience off");
         }
         else {
-            this.gameObject.SetActive(true);
+            GetComponent<AudioSource>().enabled = true;
         }
     }
 }

@@ -288,13 +288,23 @@ public class RestaurantTests : Scene
     [Fact]
     public void AmbienceGoesOffWhileACutsceneIsActive()
     {
-        var ambience = Add<AmbienceOnOff>();
-        foreach (int i in new[] { 1, 2, 4, 5, 6 }) F<GameObject>(ambience, "Cutscene" + i).SetActive(false);
+        var go = new GameObject("Ambience");
+        var sound = go.AddComponent<AudioSource>();
+        var ambience = Add<AmbienceOnOff>(go);
+        void Show(int i, bool on) => F<GameObject>(ambience, "Cutscene" + i).SetActive(on);
+        for (int i = 1; i <= 6; i++) Show(i, false);
         Engine.Step();
-        Assert.True(ambience.gameObject.activeSelf);
-        F<GameObject>(ambience, "Cutscene1").SetActive(true);
+        Assert.True(sound.isPlaying);
+        Show(1, true);
         Engine.Step();
-        Assert.False(ambience.gameObject.activeSelf);
+        Assert.False(sound.isPlaying);
+        Show(1, false);
+        Show(3, true);
+        Engine.Step();
+        Assert.False(sound.isPlaying);
+        Show(3, false);
+        Engine.Step();
+        Assert.True(sound.isPlaying);
     }
 
     [Fact]
