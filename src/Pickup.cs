@@ -73,9 +73,7 @@ public class Pickup : MonoBehaviour
             Basically saying if you reference variable objectGrabbable is = to equals null then we can continue the below code if statement.*/
             if(objectGrabbable == null) 
             {
-                // This local hides the serialized pickUpDistance field, so the pick-up range is 4
-                // whatever the Inspector says.
-                float pickUpDistance = 4f; //This is my "t" variable to say how far away from i can be holding an item
+                float pickUpDistance = this.pickUpDistance; //This is my "t" variable to say how far away from i can be holding an item
                 
                 
                 //The reference variable hit basically asnwers the below if statement 

@@ -46,6 +46,6 @@ public class SandyArmsAnim : MonoBehaviour
     IEnumerator WaitForAnim()
     {
         yield return new WaitForSeconds(0.5f);
-        ArmPivot.SetActive(false);
+        if (FlashlightIsActive == false) ArmPivot.SetActive(false);
     }
 }

@@ -26,11 +26,12 @@ public class SandyRightArm : MonoBehaviour
             ArmPivot.SetActive(true);
             AnimRight.SetTrigger("ArmMoveUp");
             AnimRight.SetTrigger("ArmStaticUp");            
-            ArmPivot.GetComponent<SandyLeftArm>().enabled = true;
+            if (CrowbarIsActive == false) ArmPivot.GetComponent<SandyLeftArm>().enabled = true;
             
             if (Input.GetKeyDown(KeyCode.E) & SaveScript.ActivatesCrowbar == true)
             {
                 ArmPivot.GetComponent<SandyLeftArm>().enabled = false;
+                CrowbarIsActive = true;
                 AnimRight.SetTrigger("Hit");
                 StartCoroutine(WaitForAnim());
             }
@@ -49,5 +50,6 @@ public class SandyRightArm : MonoBehaviour
     {
         yield return new WaitForSeconds(1.6f);
         ArmPivot.GetComponent<SandyLeftArm>().enabled = true;
+        CrowbarIsActive = false;
     }
 }
