@@ -3,11 +3,7 @@
 // SphereColliders are the walls that NavMesh.Raycast meets.
 namespace UnityEngine.AI
 {
-    public struct NavMeshHit
-    {
-        public Vector3 position;
-        public float distance;
-    }
+    public struct NavMeshHit { }
 
     public static class NavMesh
     {
@@ -15,10 +11,9 @@ namespace UnityEngine.AI
 
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
-            bool blocked = Physics.Cast(sourcePosition, targetPosition - sourcePosition, out RaycastHit ray,
+            hit = default;
+            return Physics.Cast(sourcePosition, targetPosition - sourcePosition, out _,
                 Vector3.Distance(sourcePosition, targetPosition), s => !s.isTrigger);
-            hit = new NavMeshHit { position = blocked ? ray.point : targetPosition, distance = blocked ? ray.distance : Vector3.Distance(sourcePosition, targetPosition) };
-            return blocked;
         }
     }
 

@@ -16,8 +16,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
         public Transform transform => collider.transform;
     }
 
@@ -42,7 +40,7 @@ namespace UnityEngine
                 if (t <= maxDistance && t < best)
                 {
                     best = t;
-                    hitInfo = new RaycastHit { collider = s, distance = t, point = origin + dir * t };
+                    hitInfo = new RaycastHit { collider = s };
                 }
             }
             return hitInfo.collider != null;

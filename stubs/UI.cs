@@ -25,11 +25,10 @@ namespace UnityEngine.UI
 
         public List<OptionData> options = new List<OptionData>();
         public int value;
-        public string captionText;
 
         public void ClearOptions() => options.Clear();
         public void AddOptions(List<string> texts) => options.AddRange(texts.Select(t => new OptionData { text = t }));
-        public void RefreshShownValue() => captionText = value < options.Count ? options[value].text : "";
+        public void RefreshShownValue() { }
         public void SetValueWithoutNotify(int input) => value = input;
     }
 }
