@@ -11,7 +11,6 @@ public class DeathScreen : MonoBehaviour
     private CanvasGroup DeathPanel;
     [SerializeField]
     private GameObject Player;
-    private bool loopBreaker;
 
     void Start()
     {
@@ -25,10 +24,9 @@ public class DeathScreen : MonoBehaviour
     void Update()
     {
         // PlayerDied is cleared only in Start and in Respawn.
-        if(SaveScript.PlayerDied == true && loopBreaker == false){
+        if(SaveScript.PlayerDied == true){
             DeathCutscene.SetActive(true);
             StartCoroutine(WaitForDeathCutscene());
-            loopBreaker = true;
         }
     }
 

@@ -12,8 +12,6 @@ public class SquidwardLines : MonoBehaviour
     [SerializeField] GameObject ReadyToDie;
 
     [SerializeField] GameObject TimeMrKrabs;
-    bool loopBreaker;
-    bool loopBreaker2;
 
     private void Start()
     {
@@ -27,16 +25,14 @@ public class SquidwardLines : MonoBehaviour
     private void Update()
     {
         // Matches only while the shared counter equals exactly 4.
-        if (SaveScript.FishCounter == 4 && loopBreaker == false)
+        if (SaveScript.FishCounter == 4)
         {
             StartCoroutine(WaitTime());
-            loopBreaker = true;
         }
 
-        if (SaveScript.TimeToKillKrabsLine == true && loopBreaker2 == false)
+        if (SaveScript.TimeToKillKrabsLine == true)
         {
             StartCoroutine(WaitTime4());
-            loopBreaker2 = true;
         }
     }
 
