@@ -151,7 +151,7 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
         SaveScript.GunActive = false; /**-DEFALTS GUN TO BENT NOT ON SO YOU HAVENT GOT IT--Script is called in the gunonoff script and in restart level functions**/
         //--- Restart level button already sets all these to false
         
-        LeanTweenExt.LeanAlpha(BlackScreen, 0f, 0f); /**ALLOWS ME TO CONTROL THE BLACK CANVAS VIA LEAN TWEENING THE ANIM INTO THE BLACK THEN GOING FOWARDS ANOTHER STEP IN THE DIRECTION**/
+        BlackScreen.LeanAlpha(0f, 0f); /**ALLOWS ME TO CONTROL THE BLACK CANVAS VIA LEAN TWEENING THE ANIM INTO THE BLACK THEN GOING FOWARDS ANOTHER STEP IN THE DIRECTION**/
         
         // Puts this object at the scene's start point on every load. WaitTime moves it again after
         // the ladder is used.
@@ -258,7 +258,7 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
                         
                         // The fade to black takes 0.6 s and the move happens at 1.5 s, so the jump
                         // happens on a fully black screen.
-                        LeanTweenExt.LeanAlpha(BlackScreen, 1f, 0.6f);
+                        BlackScreen.LeanAlpha(1f, 0.6f);
                         StartCoroutine(WaitTime());
                     }
                 }
@@ -436,7 +436,7 @@ public class Crosshair : MonoBehaviour   /**MONO BEHAVIOR IS THE NUANCE THAT ALL
         Debug.Log("Squid position changed");
         
         //--- Fades out of the black screen
-        LeanTweenExt.LeanAlpha(BlackScreen, 0f, 0.6f);
+        BlackScreen.LeanAlpha(0f, 0.6f);
     }
     
     IEnumerator RotatorOpeningWait()
