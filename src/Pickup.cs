@@ -73,7 +73,6 @@ public class Pickup : MonoBehaviour
             Basically saying if you reference variable objectGrabbable is = to equals null then we can continue the below code if statement.*/
             if(objectGrabbable == null) 
             {
-                float pickUpDistance = this.pickUpDistance; //This is my "t" variable to say how far away from i can be holding an item
                 
                 
                 //The reference variable hit basically asnwers the below if statement 

@@ -12,9 +12,6 @@ public class PickupV2 : MonoBehaviour
     [SerializeField]
     private Transform objectGrabPointTransform;
     
-    /// <summary>
-    /// Unlike Pickup, the Inspector value is used as the range here.
-    /// </summary>
     [SerializeField]
     public float pickUpDistance = 4f;
     
