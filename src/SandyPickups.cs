@@ -11,7 +11,7 @@ public class SandyPickups : MonoBehaviour
     float RayDistance;
     RaycastHit hit;
     bool CanSeePickup;
-    bool PowerLoopBreak;
+    bool PatrickConvoLoopBreak;
 
     //Power Box
     [SerializeField] GameObject PowerBoxDoor;
@@ -396,10 +396,10 @@ public class SandyPickups : MonoBehaviour
                 {
                     if (SaveScript.PatrickConvoCutsceneHasPlayed == false)
                     {
-                        if (PowerLoopBreak == false)
+                        if (PatrickConvoLoopBreak == false)
                         {
                             SaveScript.CutsceneIsPlaying = true;
-                            PowerLoopBreak = true;
+                            PatrickConvoLoopBreak = true;
                         }
 
                         SaveScript.PatrickConvoCutsceneHasPlayed = true;

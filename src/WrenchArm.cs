@@ -10,7 +10,7 @@ public class WrenchArm : MonoBehaviour
 {
 	Animator wrenchArm;
 
-	bool FlashlightIsActive;
+	bool WrenchIsActive;
 
 	[SerializeField] GameObject ArmPivot;
 	[SerializeField] GameObject Wrench;
@@ -25,7 +25,7 @@ public class WrenchArm : MonoBehaviour
 	private void Start()
 	{
 		wrenchArm = gameObject.GetComponent<Animator>();
-		FlashlightIsActive = false;
+		WrenchIsActive = false;
 		ArmPivot.SetActive(false);
 		ArmPivot.GetComponent<SandyLeftArm>().enabled = false;
 		SaveScript.HoldingWrench = false;
@@ -47,7 +47,7 @@ public class WrenchArm : MonoBehaviour
 			wrenchArm.SetTrigger("ArmMoveUp");
 			wrenchArm.SetTrigger("ArmStaticUp");
 
-			FlashlightIsActive = true;
+			WrenchIsActive = true;
 			// SandyLeftArm is enabled 0.5 s later, once the move-up animation has started.
 			StartCoroutine(WaitForAnim());
 		}
